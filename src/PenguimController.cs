@@ -32,8 +32,8 @@ public class PenguimController : MonoBehaviour {
             this._transform.Translate(0, velocity.y * Time.deltaTime, 0);
         }
         else {
-            // Switches whenever the object is less than distance away from the start.
-            if (currentDistance < distance) { 
+            // Switches once the object is more than distance below the start.
+            if (currentDistance < -distance) { 
                 SwitchDirection(); 
             }
             _transform.Translate(0, -velocity.y * Time.deltaTime, 0);

@@ -46,10 +46,13 @@ using UnityEngine.UI;
             if (other.tag == "DeliveryPoint" && other.GetComponent<PackageBehavior>().delivered == false)
             {
                 pacEntregue.Play();
-                // Remove by name drops the first entry of that type, which may not be this point's
-                // index.
-                dayDeliveries.Remove(other.GetComponent<PackageBehavior>().thisPackage.ToString());
-                adresses.Remove(other.gameObject);
+                // This point's own entry goes from both lists, so they stay in step.
+                int index = adresses.IndexOf(other.gameObject);
+                if (index >= 0)
+                {
+                    dayDeliveries.RemoveAt(index);
+                    adresses.RemoveAt(index);
+                }
                 other.GetComponent<SpriteRenderer>().sprite = null;
                 if (other.GetComponent<PackageBehavior>().thisPackage.ToString() == "Urgente")
                 {
@@ -129,8 +132,7 @@ using UnityEngine.UI;
         }
 
         /// <summary>
-        /// Removes every package of the given type. The loop index is not stepped back after
-        /// RemoveAt, so an adjacent duplicate is skipped this call.
+        /// Removes every package of the given type.
         /// </summary>
         public static void LostPackage(string lostPack)
         {
@@ -143,6 +145,8 @@ using UnityEngine.UI;
                     adresses[i].GetComponent<PackageBehavior>().esseBloco.GetComponentInChildren<Image>().sprite = situacaoPack[1];
                     adresses[i].GetComponent<PackageBehavior>().esseBloco.GetComponentInChildren<Image>().color = new Color(1f, 1f, 1f, 0.5f);
                     adresses.RemoveAt(i);
+                    // The next entry has moved into this index.
+                    i--;
                     GameManager.VerifyTolerance(false, lostPack);
                     // Can reload the level mid-loop when the last package goes.
                     VerifiesDayEnd();

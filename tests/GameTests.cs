@@ -355,4 +355,55 @@ public class GameTests
         Hold(0, 0, 50);
         Assert.Equal(shown, contador.text);
     }
+
+    [Fact]
+    public void ThePenguinGoesItsDistanceDownAndBackUp()
+    {
+        Load(Usual);
+        GameObject penguin = GameObject.Find("Pinguim");
+        float start = penguin.transform.position.y, distance = penguin.GetComponent<PenguimController>().distance;
+        List<float> heights = new List<float>();
+        List<bool> praFrente = new List<bool>();
+        for (int i = 0; i < 160; i++)
+        {
+            Engine.Frame();
+            heights.Add(penguin.transform.position.y);
+            praFrente.Add(penguin.GetComponent<Animator>().GetBool("PraFrente"));
+        }
+        Assert.InRange(heights.Min(), start - distance - 0.1f, start - distance);
+        Assert.True(heights.Skip(heights.IndexOf(heights.Min())).Max() >= start);
+        // From the first turn on, the flag tells the way of the next step: true down, false up.
+        for (int i = 60; i < heights.Count - 1; i++)
+        {
+            Assert.Equal(heights[i + 1] < heights[i], praFrente[i]);
+        }
+    }
+
+    [Fact]
+    public void LosingATypeCostsEveryPackageOfIt()
+    {
+        Load(() => Weather == WeatherController.Weather.NormalDay && Types.Distinct().Count() == 2 && (Types[0] == Types[1] || Types[1] == Types[2]));
+        string type = Types[1];
+        Image[] tiles = PlayerController.adresses.Where((point, i) => Types[i] == type).Select(Tile).ToArray();
+        float tolerance = Tolerance;
+        PlayerController.LostPackage(type);
+        Assert.DoesNotContain(type, Types);
+        Assert.All(tiles, tile => Assert.Equal("Perdido", tile.sprite.name));
+        Assert.Equal(tolerance - 2 * weights[type], Tolerance);
+    }
+
+    [Fact]
+    public void ADeliveryKeepsTheDayListsInStep()
+    {
+        Load(() => Weather == WeatherController.Weather.NormalDay && Types[0] == Types[2] && Types[1] != Types[0]);
+        string type = Types[0];
+        List<GameObject> points = PlayerController.adresses.ToList();
+        Sprite placa = Tile(points[1]).sprite;
+        WalkInto(points[2]);
+        PlayerController.LostPackage(type);
+        Assert.Equal("Perdido", Tile(points[0]).sprite.name);
+        Assert.Equal(placa, Tile(points[1]).sprite);
+        Assert.Equal(new[] { points[1] }, PlayerController.adresses);
+        Assert.Equal(new[] { points[1].GetComponent<PackageBehavior>().thisPackage.ToString() }, Types);
+    }
 }
