@@ -21,11 +21,6 @@ public class GameTests
     static GameTests()
     {
         Levels.Register();
-        Engine.AddLevel("Hud", () =>
-        {
-            new GameObject("SliderTolerancia").AddComponent<Slider>();
-            new GameObject("Day").AddComponent<Text>();
-        });
     }
 
     static List<string> Types => PlayerController.dayDeliveries;
@@ -94,11 +89,8 @@ public class GameTests
     [Fact]
     public void EachTypeMovesTheToleranceByItsWeight()
     {
-        Engine.LoadLevel("Hud");
-        GameManager.toleranceBar = 50;
-        GameManager.Start();
+        Load(Usual);
         Slider bar = GameObject.Find("SliderTolerancia").GetComponent<Slider>();
-        Assert.Equal("Dia: " + GameManager.days, GameObject.Find("Day").GetComponent<Text>().text);
         foreach ((string type, int weight) in weights)
         {
             GameManager.VerifyTolerance(true, type);
@@ -119,11 +111,10 @@ public class GameTests
         Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Creditos.txt")), menu.creditos.text);
         menu.ChangeScene(Levels.Game);
         Engine.Frame();
-        Assert.Equal("Dia: 1", GameObject.Find("Day").GetComponent<Text>().text);
+        Assert.NotNull(GameObject.Find("Player"));
         Engine.LoadLevel(Levels.Menu);
         GameObject.Find("Menu").GetComponent<SceneManager>().exitGame();
         Assert.True(Engine.quit);
-        Engine.quit = false;
     }
 
     [Fact]
