@@ -79,7 +79,7 @@ public static class Program
         Console.WriteLine("map: " + string.Join(", ", spawn.blocosMap.Select(b => b.name + " " + b.GetComponent<Image>().sprite?.name + " alpha " + b.GetComponent<Image>().color.a)));
         GameObject player = GameObject.Find("Player");
         Console.WriteLine("Player " + player.transform.position + " direction " + player.GetComponent<Animator>().GetInteger("Direction")
-            + " | camera " + GameObject.Find("Main Camera").transform.position);
+            + " | camera " + spawn.transform.position);
         foreach (PackageBehavior point in Object.FindObjectsOfType<PackageBehavior>())
         {
             Console.WriteLine("delivery " + point.gameObject.name + " " + point.transform.position + " " + point.thisPackage + (point.delivered ? " delivered" : ""));

@@ -110,7 +110,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().ToList();
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace UnityEngine
         /// </summary>
         static void Physics()
         {
-            Collider2D[] colliders = objects.SelectMany(o => o.components.OfType<Collider2D>()).ToArray();
+            Collider2D[] colliders = Object.FindObjectsOfType<Collider2D>();
             for (int i = 0; i < colliders.Length; i++)
             {
                 for (int j = i + 1; j < colliders.Length; j++)
