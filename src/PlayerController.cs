@@ -42,17 +42,15 @@ using UnityEngine.UI;
 
         private void OnTriggerEnter2D(Collider2D other)
         {
-            // The delivered flag stops one point counting twice if the player re-enters it.
-            if (other.tag == "DeliveryPoint" && other.GetComponent<PackageBehavior>().delivered == false)
+            // The delivered flag stops one point counting twice if the player re-enters it; a point
+            // whose package was lost is no longer in adresses.
+            if (other.tag == "DeliveryPoint" && other.GetComponent<PackageBehavior>().delivered == false && adresses.Contains(other.gameObject))
             {
                 pacEntregue.Play();
                 // This point's own entry goes from both lists, so they stay in step.
                 int index = adresses.IndexOf(other.gameObject);
-                if (index >= 0)
-                {
-                    dayDeliveries.RemoveAt(index);
-                    adresses.RemoveAt(index);
-                }
+                dayDeliveries.RemoveAt(index);
+                adresses.RemoveAt(index);
                 other.GetComponent<SpriteRenderer>().sprite = null;
                 if (other.GetComponent<PackageBehavior>().thisPackage.ToString() == "Urgente")
                 {

@@ -219,7 +219,8 @@ public class GameTests
         Load(() => Usual() && Types.Contains(type) == carried && Types[0] != type);
         // A manhole with no fragile package costs the oldest; water without a dry one, nothing.
         string lost = carried ? type : hazard == "Bueiro" ? Types[0] : null;
-        Image tile = lost == null ? null : Tile(PlayerController.adresses[Types.IndexOf(lost)]);
+        GameObject point = lost == null ? null : PlayerController.adresses[Types.IndexOf(lost)];
+        Image tile = lost == null ? null : Tile(point);
         float tolerance = Tolerance;
         // The manhole's roll comes out 0.
         int seed = 0;
@@ -244,6 +245,10 @@ public class GameTests
         }
         Assert.Equal(2, Types.Count);
         Assert.DoesNotContain(lost, Types);
+        Assert.Equal(tolerance - weights[lost], Tolerance);
+        Assert.Equal("Perdido", tile.sprite.name);
+        // The lost package can't be delivered afterwards.
+        WalkInto(point);
         Assert.Equal(tolerance - weights[lost], Tolerance);
         Assert.Equal("Perdido", tile.sprite.name);
     }
