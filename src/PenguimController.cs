@@ -47,7 +47,7 @@ public class PenguimController : MonoBehaviour {
     {
         isGoingUp = !isGoingUp;
 
-        // Muda as anima√ßoes
+        // Muda as animações
         this.GetComponent<Animator>().SetBool("PraFrente", ! isGoingUp); 
     }
 }
