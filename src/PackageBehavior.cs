@@ -40,8 +40,8 @@ public class PackageBehavior : MonoBehaviour
         
 
         // Max is exclusive, giving 0 to 3, one per enum value.
-        int aux = Random.Range(0, 4);
-        switch (aux)
+        int packType = Random.Range(0, 4);
+        switch (packType)
         {
             case 0:
                 {

@@ -52,30 +52,30 @@ public class SpawnController : MonoBehaviour
         // ends.
         while (qtdDeliveries < 3)
         {
-            int aux = Random.Range(0, spawDeliveries.Count);
+            int pointIndex = Random.Range(0, spawDeliveries.Count);
 
             // Only points not already chosen and whose grandparent block is still listed qualify.
-            if (spawDeliveries[aux].tag != "DeliveryPoint" && quarteiroes.Contains(spawDeliveries[aux].transform.parent.parent.gameObject))
+            if (spawDeliveries[pointIndex].tag != "DeliveryPoint" && quarteiroes.Contains(spawDeliveries[pointIndex].transform.parent.parent.gameObject))
             {
-                spawDeliveries[aux].tag = "DeliveryPoint";
-                spawDeliveries[aux].AddComponent<PackageBehavior>();
-                spawDeliveries[aux].GetComponent<Animator>().SetBool("ChosenOne", true);
-                spawDeliveries[aux].GetComponent<PackageBehavior>().numEntrega = qtdDeliveries;
+                spawDeliveries[pointIndex].tag = "DeliveryPoint";
+                spawDeliveries[pointIndex].AddComponent<PackageBehavior>();
+                spawDeliveries[pointIndex].GetComponent<Animator>().SetBool("ChosenOne", true);
+                spawDeliveries[pointIndex].GetComponent<PackageBehavior>().numEntrega = qtdDeliveries;
 
 
                 foreach (GameObject bloco in blocosMap)
                 {
-                    int auxPos = quarteiroes.IndexOf(spawDeliveries[aux].transform.parent.parent.gameObject);
+                    int blockIndex = quarteiroes.IndexOf(spawDeliveries[pointIndex].transform.parent.parent.gameObject);
                     // Block and map tile are paired by the number after the first five characters
                     // of their names.
-                    int checkIfIsRight = int.Parse(spawDeliveries[aux].transform.parent.parent.gameObject.name.Substring(5));
-                    int checkIfIsRight2 = int.Parse(bloco.name.Substring(5));
-                    if(checkIfIsRight == checkIfIsRight2)
+                    int blockNumber = int.Parse(spawDeliveries[pointIndex].transform.parent.parent.gameObject.name.Substring(5));
+                    int tileNumber = int.Parse(bloco.name.Substring(5));
+                    if(blockNumber == tileNumber)
                     {
                         bloco.GetComponent<Image>().sprite = placasMap[qtdDeliveries];
-                        spawDeliveries[aux].GetComponent<PackageBehavior>().esseBloco = bloco;
+                        spawDeliveries[pointIndex].GetComponent<PackageBehavior>().esseBloco = bloco;
                         // Removing the block keeps two deliveries from landing in one block.
-                        quarteiroes.RemoveAt(auxPos);
+                        quarteiroes.RemoveAt(blockIndex);
                         break;
                     }
                    
@@ -92,16 +92,16 @@ public class SpawnController : MonoBehaviour
     /// </summary>
     void PlaceDogs()
     {
-        int method = 0;
+        int dogsPlaced = 0;
 
-        while (method < 10)
+        while (dogsPlaced < 10)
         {
-            int auxPos = Random.Range(0, spawDogs.Count);
-            method++;
-            GameObject dogAbs = Instantiate(dog, spawDogs[auxPos].transform.position, Quaternion.identity) as GameObject;
-            dogAbs.GetComponent<DogMovement>().player = GameObject.Find("Player").transform;
-            dogAbs.GetComponent<DogMovement>().speed = 1;
-            spawDogs.RemoveAt(auxPos);
+            int spawnIndex = Random.Range(0, spawDogs.Count);
+            dogsPlaced++;
+            GameObject newDog = Instantiate(dog, spawDogs[spawnIndex].transform.position, Quaternion.identity) as GameObject;
+            newDog.GetComponent<DogMovement>().player = GameObject.Find("Player").transform;
+            newDog.GetComponent<DogMovement>().speed = 1;
+            spawDogs.RemoveAt(spawnIndex);
         }
     }
 }
