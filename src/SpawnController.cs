@@ -98,7 +98,7 @@ public class SpawnController : MonoBehaviour
         {
             int spawnIndex = Random.Range(0, spawDogs.Count);
             dogsPlaced++;
-            GameObject newDog = Instantiate(dog, spawDogs[spawnIndex].transform.position, Quaternion.identity) as GameObject;
+            GameObject newDog = Instantiate(dog, spawDogs[spawnIndex].transform.position, Quaternion.identity);
             newDog.GetComponent<DogMovement>().player = GameObject.Find("Player").transform;
             newDog.GetComponent<DogMovement>().speed = 1;
             spawDogs.RemoveAt(spawnIndex);

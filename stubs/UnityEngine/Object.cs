@@ -18,9 +18,9 @@ namespace UnityEngine
         /// <summary>
         /// A copy of a GameObject in the running level, with its components and their field values.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             foreach (Component component in source.components.Where(c => !(c is Transform)))
             {
@@ -29,7 +29,7 @@ namespace UnityEngine
                 copy.components.Add(clone);
             }
             copy.transform.position = position;
-            return copy;
+            return copy as T;
         }
     }
 
